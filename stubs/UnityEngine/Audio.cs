@@ -10,17 +10,13 @@ namespace UnityEngine
 
 	public class AudioSource : Component
 	{
-		public bool isPlaying;
-
 		public void Play ()
 		{
-			isPlaying = true;
 			Console.WriteLine ("music playing: " + gameObject.name);
 		}
 
 		public void Stop ()
 		{
-			isPlaying = false;
 			Console.WriteLine ("music stopped: " + gameObject.name);
 		}
 

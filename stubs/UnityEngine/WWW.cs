@@ -35,15 +35,13 @@ namespace UnityEngine
 		}
 	}
 
+	// Holds an image's bytes undecoded; nothing is drawn, so the size is not kept.
 	public class Texture2D : Object
 	{
-		public readonly int width, height;
 		internal byte[] bytes;
 
 		public Texture2D (int width, int height)
 		{
-			this.width = width;
-			this.height = height;
 		}
 	}
 }
