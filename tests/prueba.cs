@@ -54,8 +54,10 @@ public abstract class prueba
 	protected static GameObject elegir (bool deseado)
 	{
 		GameObject globo;
-		while ((globo = GameObject.FindGameObjectsWithTag ("ballon").FirstOrDefault (g => g.name == "ballon(Clone)" && sprite (g) == juego.spriteActual == deseado)) == null)
+		for (var i = 0; (globo = GameObject.FindGameObjectsWithTag ("ballon").FirstOrDefault (g => g.name == "ballon(Clone)" && sprite (g) == juego.spriteActual == deseado)) == null; i++) {
+			Assert.True (i < 600, "no such balloon is released");
 			frame ();
+		}
 		globo.transform.position = new Vector3 (0, 0, -1);
 		frame ();
 		return globo;

@@ -66,8 +66,9 @@ public class trabajos : prueba
 		frame ();
 		leer ();
 		float cambio = Time.time, alerta = 0;
-		for (var cambios = 0; cambios < 3;) {
+		for (var cambios = 0; cambios < 5;) {
 			frame ();
+			Assert.True (Time.time - cambio <= 9.02f);
 			var lineas = leer ();
 			if (lineas.Contains ("animation played: alert")) {
 				Assert.Contains ("sound: alertaClip", lineas);
@@ -75,7 +76,7 @@ public class trabajos : prueba
 				alerta = Time.time;
 			}
 			if (lineas.Contains ("spriteActual")) {
-				Assert.InRange (Time.time - cambio, 5, 9.02f);
+				Assert.True (Time.time - cambio >= 5);
 				Assert.InRange (Time.time - alerta, 1.08f, 1.12f);
 				Assert.Equal ("ui_" + juego.spriteActual, sprite (GameObject.Find ("ballonWanted")));
 				cambio = Time.time;
@@ -129,7 +130,7 @@ public class trabajos : prueba
 		tocar (arcoIris);
 		Assert.NotNull (GameObject.Find ("fireWorks(Clone)"));
 		var inicio = Time.time;
-		while (puntos == 0)
+		for (var i = 0; i < 30 && puntos == 0; i++)
 			frame ();
 		Assert.InRange (Time.time - inicio, 0.29f, 0.32f);
 		// All are counted at once, then one more as the first pops.
