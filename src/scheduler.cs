@@ -132,6 +132,7 @@ public class scheduler : MonoBehaviour
 					crearBallon ();
 					instanciarBallon ();
 				}
+		}
 				if (Input.GetMouseButtonDown (0)) {
 
 				GameObject Go=null;
@@ -146,11 +147,11 @@ public class scheduler : MonoBehaviour
 
 						// The rainbow test must come before the plain "ballon" test, because
 						// "ballonArcoIris" also contains "ballon".
-						if (go.Contains ("ballonArcoIris")) {
+						if (!perdi && go.Contains ("ballonArcoIris")) {
 							var fireWorks = (GameObject)Instantiate (Resources.Load ("fireWorks"));
 							StartCoroutine (explotarTodos ());
 							Destroy (hit.transform.gameObject); 
-						} else if (go.Contains ("ballon")) {
+						} else if (!perdi && go.Contains ("ballon")) {
 							var spr = (tk2dSprite)hit.transform.gameObject.GetComponent (typeof(tk2dSprite));
 							var sprite = spr.CurrentSprite.name;
 							Debug.Log ("str " + sprite);
@@ -180,7 +181,6 @@ public class scheduler : MonoBehaviour
 				}
 			
 			}
-		}
 	}
 	public IEnumerator explotarTodos ()
 	{
@@ -193,7 +193,8 @@ public class scheduler : MonoBehaviour
 
 		foreach (var go in gos) {
 			
-			sonido.playSonido ();
+			if(fxOn)
+				sonido.playSonido ();
 			incrementarScore(1);
 			Destroy (go);
 			
@@ -251,14 +252,14 @@ public class scheduler : MonoBehaviour
 		Debug.Log ("spriteActual " + spriteActual );
 	}
 	public IEnumerator terminarPantalla(){
-		// Setting this stops all of Update, so no more balloons spawn and taps are ignored while
-		// the advert and ranking load.
+		// Setting this stops Update's timers, the back key and balloon taps while the advert and
+		// ranking load; a tap on the banner still opens its link.
 		perdi = true;
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
 			timer = Time.time;
 			StartCoroutine (cargarBanner ());
 			// Polls once a second for up to 5 seconds, or until the banner download reports
-			// failure. It reuses timer, which is safe only because Update no longer runs.
+			// failure. It reuses timer, which is safe only because Update no longer spawns balloons.
 			while (!bannerNulo && Time.time - timer < 5)
 				yield return new WaitForSeconds (1);
 			// If the banner loaded, no scene change happens here. The ranking opens when its cross

@@ -194,6 +194,13 @@ public class trabajos : prueba
 		leer ();
 		tocar (escenas.boton ("bannerBlanco", 0, 0, null, null));
 		Assert.Contains ("URL opened: " + enlace, leer ());
+		// The banner shown after a lost round opens its link too.
+		cargar ("ballon");
+		red ("adInterstitialballoons.html", "bannerInterstitalballoons.png");
+		tocar (elegir (false));
+		escenas.esperar (0.1f);
+		tocar (escenas.boton ("bannerBlanco", 0, 0, null, null));
+		Assert.Contains ("URL opened: " + enlace, leer ());
 	}
 
 	[Fact]
