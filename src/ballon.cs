@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class ballon : MonoBehaviour {
-	private readonly int IZQUIERDA = 1;
-	private readonly int DERECHA = 2;
+	private const int IZQUIERDA = 1;
+	private const int DERECHA = 2;
 
 	private int VEL_CTTE_Y = 150;
 	private int VEL_CTTE_X = 150;
@@ -15,7 +15,7 @@ public class ballon : MonoBehaviour {
 	private float radioDer = 100;
 
 	private float countRadio;
-	private int direccion = 2;
+	private int direccion = DERECHA;
 	private float velocidad;
 	private float angulo;
 
@@ -24,19 +24,18 @@ public class ballon : MonoBehaviour {
 
 	public bool esArcoIris = false;
 	private float posMaximaY;
-	private float posMinimaX;
+	private float posMaximaX;
 	
 	void Start () {
 		schedulerJS = (scheduler)GameObject.Find("sceneScheduler").GetComponent(typeof(scheduler));
-		float positionY;
-		positionY = 0;
+		float positionY = 0;
 		// Half the balloons enter from a side edge at a random height, the other half from the
 		// bottom at a random x.
-		int random = (int)Mathf.Floor(Random.Range(0,2));
+		int random = Random.Range(0,2);
 		if(random==0)
 		{
 		positionY = Random.Range(-1100,800);
-		random = (int)Mathf.Floor(Random.Range(0,2));
+		random = Random.Range(0,2);
 		if(random==0)
 		positionX = -646;
 		else
@@ -67,7 +66,7 @@ public class ballon : MonoBehaviour {
 		transform.position = posicion;
 		timerAumentoVelocidad = Time.time;
 		posMaximaY = 1300;
-		posMinimaX = 1000;
+		posMaximaX = 1000;
 	}
 	
 	void Update () {
@@ -82,8 +81,8 @@ public class ballon : MonoBehaviour {
             {
                 Destroy (gameObject);
             }
-		// posMinimaX is a symmetric bound, so a balloon past ±1000 on either side is removed.
-		if(transform.position.x>posMinimaX || transform.position.x<-posMinimaX)
+		// posMaximaX is a symmetric bound, so a balloon past ±1000 on either side is removed.
+		if(transform.position.x>posMaximaX || transform.position.x<-posMaximaX)
 		{
                 Destroy (gameObject);
 		}
@@ -168,10 +167,9 @@ public class ballon : MonoBehaviour {
 
 	public void hallarRadios()
 	{
-		float radio = 0;
 		// Random.Range with floats here gives up to 30 times positionX, e.g. x = 646 gives up to
 		// 19380, added only to the side facing back toward the centre.
-		radio = Random.Range(0,positionX*30);
+		float radio = Random.Range(0,positionX*30);
 
 		if(positionX>=0)
 			radioIzq += Mathf.Abs(radio);
