@@ -26,7 +26,7 @@ public class audioFx : MonoBehaviour {
 	{
 		// Random.Range with int arguments excludes the upper bound, so numero is 1 to 10 and each
 		// clip has equal odds.
-		int numero = (int)Mathf.Floor(Random.Range(1,11));
+		int numero = Random.Range(1,11);
 		AudioClip clip = null;
 		if(numero==1)
 			clip = clip1;

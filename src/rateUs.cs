@@ -22,14 +22,14 @@ public class rateUs : MonoBehaviour {
 		GameObject.Find("fondoNegro").active = false;
 		// The lookup depends on the prompt being instantiated from a prefab named rateUsObj, whose
 		// clone carries this suffix.
-		GameObject myObject = (GameObject)GameObject.Find("rateUsObj(Clone)");
+		GameObject myObject = GameObject.Find("rateUsObj(Clone)");
 		Destroy(myObject);
 	}
 
 	public void onRateAfter()
 	{
 		GameObject.Find("fondoNegro").active = false;
-		GameObject myObject = (GameObject)GameObject.Find("rateUsObj(Clone)");
+		GameObject myObject = GameObject.Find("rateUsObj(Clone)");
 		Destroy(myObject);
 	}
 

@@ -148,7 +148,7 @@ public class scheduler : MonoBehaviour
 						// The rainbow test must come before the plain "ballon" test, because
 						// "ballonArcoIris" also contains "ballon".
 						if (!perdi && go.Contains ("ballonArcoIris")) {
-							var fireWorks = (GameObject)Instantiate (Resources.Load ("fireWorks"));
+							Instantiate (Resources.Load ("fireWorks"));
 							StartCoroutine (explotarTodos ());
 							Destroy (hit.transform.gameObject); 
 						} else if (!perdi && go.Contains ("ballon")) {
@@ -168,7 +168,7 @@ public class scheduler : MonoBehaviour
 
 								PlayerPrefs.SetFloat("puntos",score);
 								sonidoSecundario.playPerdi ();
-								var loading = (GameObject)Instantiate (Resources.Load ("loading"));
+								Instantiate (Resources.Load ("loading"));
 
 								StartCoroutine (terminarPantalla ());
 							}
@@ -214,9 +214,8 @@ public class scheduler : MonoBehaviour
 	}
 	public void cambiarGlobo ()
 	{
-		// The integer Range gives 0 to 7, one value per case below. Floor has no effect on it.
-		var colorGlobo = Mathf.Floor (Random.Range (0, 8));
-		switch ((int)colorGlobo) {
+		// The integer Range gives 0 to 7, one value per case below.
+		switch (Random.Range (0, 8)) {
 		case 0:
 			ballonWanted.SetSprite ("ui_globo_celeste");
 			break;
@@ -243,8 +242,7 @@ public class scheduler : MonoBehaviour
 			break;
 		}
 
-		var spr = (tk2dSprite)ballonWanted.GetComponent (typeof(tk2dSprite));
-		spriteActual = spr.CurrentSprite.name;
+		spriteActual = ballonWanted.CurrentSprite.name;
 			// Strips the "ui_" prefix so "ui_globo_rojo" becomes "globo_rojo", the same name
 			// cambiarColor gives a floating balloon. The tap check compares against this, so both
 			// name lists must stay in step.
@@ -290,8 +288,7 @@ public class scheduler : MonoBehaviour
 	}
 	public void instanciarBallonArcoIris ()
 	{
-		GameObject ballonOBJ = null;
-		ballonOBJ = (GameObject)Instantiate (Resources.Load ("ballonArcoIris"));
+		Instantiate (Resources.Load ("ballonArcoIris"));
 	}
 	public void crearBallon ()
 	{
@@ -301,10 +298,8 @@ public class scheduler : MonoBehaviour
 	}
 	public void instanciarBallon ()
 	{
-		GameObject ballonOBJ = null;
-		ballonOBJ = (GameObject)Instantiate (Resources.Load ("ballon"));
-		var colorGlobo = Mathf.Floor (Random.Range (0, 8));
-		cambiarColor ((int)colorGlobo, ballonOBJ);
+		var ballonOBJ = (GameObject)Instantiate (Resources.Load ("ballon"));
+		cambiarColor (Random.Range (0, 8), ballonOBJ);
 	}
 	
 	public void cambiarColor (int colorGlobo, GameObject ballonOBJ)
@@ -491,8 +486,8 @@ public class scheduler : MonoBehaviour
 	}	
 	
 	public void onCerrarRanking(){
-		GameObject cross = GameObject.Find ("bannerInterstitial(Clone)");
-		Destroy (cross);
+		GameObject interstitial = GameObject.Find ("bannerInterstitial(Clone)");
+		Destroy (interstitial);
 		Application.LoadLevel("ranking");
 	}
 	public void irALink(){

@@ -83,7 +83,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Floor (float f) => (float)Math.Floor (f);
 		public static float Abs (float f) => Math.Abs (f);
 	}
 

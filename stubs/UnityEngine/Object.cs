@@ -120,11 +120,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public AudioSource audio => gameObject.GetComponent<AudioSource> ();
-
-		public Component GetComponent (Type type)
-		{
-			return gameObject.GetComponent (type);
-		}
 	}
 
 	public sealed class Transform : Component
