@@ -5,11 +5,11 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// One test a job of shared/JOBS.md, run through the frames, taps and buttons as the program runs them.
+// One test a job of the game, run through the frames, taps and buttons as the program runs them.
 public class trabajos : prueba
 {
 	[Fact]
-	public void J1_preload_opens_the_game_after_two_seconds ()
+	public void preload_opens_the_game_after_two_seconds ()
 	{
 		cargar ("preload");
 		escenas.esperar (1.9f);
@@ -19,7 +19,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J2_start_follows_the_stored_sound_and_picks_a_wanted_colour ()
+	public void start_follows_the_stored_sound_and_picks_a_wanted_colour ()
 	{
 		frame ();
 		Assert.Contains ("music playing", leer ());
@@ -37,7 +37,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J3_balloons_are_released_on_their_timers ()
+	public void balloons_are_released_on_their_timers ()
 	{
 		var vistos = new HashSet<GameObject> ();
 		float inicio = Time.time, ultimoDeseado = inicio, arcoIris = 0;
@@ -61,7 +61,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J4_alert_comes_before_each_change_of_the_wanted_colour ()
+	public void alert_comes_before_each_change_of_the_wanted_colour ()
 	{
 		frame ();
 		leer ();
@@ -87,7 +87,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J5_balloons_enter_climb_sway_and_leave ()
+	public void balloons_enter_climb_sway_and_leave ()
 	{
 		var arcoIris = (GameObject)Object.Instantiate (Resources.Load ("ballonArcoIris"));
 		var globo = (GameObject)Object.Instantiate (Resources.Load ("ballon"));
@@ -110,7 +110,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J6_popping_a_wanted_balloon_scores ()
+	public void popping_a_wanted_balloon_scores ()
 	{
 		var globo = elegir (true);
 		leer ();
@@ -122,7 +122,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J7_a_rainbow_balloon_pops_every_balloon ()
+	public void a_rainbow_balloon_pops_every_balloon ()
 	{
 		var arcoIris = (GameObject)Object.Instantiate (Resources.Load ("ballonArcoIris"));
 		frame ();
@@ -141,7 +141,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J8_a_wrong_balloon_offline_ends_in_the_ranking ()
+	public void a_wrong_balloon_offline_ends_in_the_ranking ()
 	{
 		tocar (elegir (true));
 		var globo = elegir (false);
@@ -154,7 +154,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J9_a_served_banner_waits_for_its_cross ()
+	public void a_served_banner_waits_for_its_cross ()
 	{
 		red ("adInterstitialballoons.html", "bannerInterstitalballoons.png");
 		tocar (elegir (false));
@@ -172,7 +172,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J10_no_banner_falls_back_to_admob ()
+	public void no_banner_falls_back_to_admob ()
 	{
 		red ();
 		tocar (elegir (false));
@@ -186,7 +186,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J11_tapping_the_banner_opens_its_link ()
+	public void tapping_the_banner_opens_its_link ()
 	{
 		red ("adInterstitial800x600balloons.html", "bannerInterstital800x600balloons.png");
 		juego.StartCoroutine (juego.cargarBannerWeb ());
@@ -204,7 +204,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J12_the_web_banner_or_the_web_ranking ()
+	public void the_web_banner_or_the_web_ranking ()
 	{
 		red ("adInterstitial800x600balloons.html", "bannerInterstital800x600balloons.png");
 		juego.StartCoroutine (juego.cargarBannerWeb ());
@@ -221,7 +221,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J13_the_music_button_flips_music_and_keeps_the_choice ()
+	public void the_music_button_flips_music_and_keeps_the_choice ()
 	{
 		frame ();
 		leer ();
@@ -239,7 +239,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J14_effects_off_still_scores_without_a_sound ()
+	public void effects_off_still_scores_without_a_sound ()
 	{
 		frame ();
 		tocar (GameObject.Find ("fxButton"));
@@ -256,7 +256,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J15_the_score_is_saved_and_reset ()
+	public void the_score_is_saved_and_reset ()
 	{
 		frame ();
 		juego.incrementarScore (3);
@@ -271,7 +271,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J16_the_back_key_quits_on_android_only ()
+	public void the_back_key_quits_on_android_only ()
 	{
 		Application.platform = RuntimePlatform.WindowsEditor;
 		Input.key = KeyCode.Escape;
@@ -284,7 +284,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J17_sound_effects_play_as_one_shots ()
+	public void sound_effects_play_as_one_shots ()
 	{
 		var fx = (audioFx)GameObject.Find ("audioFx").GetComponent (typeof (audioFx));
 		var segundo = (audioSecondFx)GameObject.Find ("audioSecondFx").GetComponent (typeof (audioSecondFx));
@@ -302,7 +302,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J18_the_rate_us_buttons_close_the_prompt ()
+	public void the_rate_us_buttons_close_the_prompt ()
 	{
 		var prefab = Resources.Add ("rateUsObj");
 		prefab.AddComponent<rateUs> ();
@@ -321,7 +321,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J19_the_admob_interstitial_is_shown_through_the_bridge ()
+	public void the_admob_interstitial_is_shown_through_the_bridge ()
 	{
 		var admob = (GameObject)Object.Instantiate (Resources.Load ("adMobInterstitial"));
 		Assert.Contains ("interstitial shown: YOUR_ADMOB_AD_UNIT_ID", leer ());
@@ -332,7 +332,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J20_a_star_pulses ()
+	public void a_star_pulses ()
 	{
 		var estrella = new GameObject ("estrella").AddComponent<estrella> ();
 		float mayor = 0, menor = 9;
@@ -347,7 +347,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J21_a_combo_fades_in_and_out ()
+	public void a_combo_fades_in_and_out ()
 	{
 		var combo = new GameObject ("combo");
 		var fade = combo.AddComponent<fadeCombo> ();
@@ -364,7 +364,7 @@ public class trabajos : prueba
 	}
 
 	[Fact]
-	public void J22_bonsai_wheels_stop_one_after_another ()
+	public void bonsai_wheels_stop_one_after_another ()
 	{
 		var ruedas = Enumerable.Range (1, 3).Select (i => new GameObject ("rueda" + i).AddComponent<ruedaBonsai> ()).ToArray ();
 		foreach (var rueda in ruedas)
