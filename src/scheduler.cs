@@ -135,8 +135,6 @@ public class scheduler : MonoBehaviour
 		}
 				if (Input.GetMouseButtonDown (0)) {
 
-				GameObject Go=null;
-
 				ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 
 				// The raycast hits only 3D colliders within 100 units of the camera.
